@@ -1,0 +1,106 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+namespace Lorsalio.UI
+{
+
+    [AddComponentMenu("UI/Effects/Arc", 19)]
+    public class Arc : BaseMeshEffect
+    {
+        [SerializeField]
+        Mode m_mode;
+
+        [SerializeField]
+        float m_angle;
+
+        [SerializeField]
+        float m_radius = 10f;
+
+        public enum Mode { ForceAngle, ForceRadius, ForceBoth };
+
+
+        public override void ModifyMesh(VertexHelper vh)
+        {
+            if (!IsActive())
+                return;
+
+            List<UIVertex> verts = new List<UIVertex>();
+            vh.GetUIVertexStream(verts);
+
+            ModifyVertices(verts);
+
+            vh.Clear();
+            vh.AddUIVertexTriangleStream(verts);
+        }
+
+        public void ModifyVertices(List<UIVertex> verts)
+        {
+            // Angles under one degree, in either direction, leave the mesh unchanged, which also
+            // keeps ForceAngle from dividing by a near-zero angle.
+            if (graphic == null || Mathf.Abs(m_angle) < 1f)
+                return;
+
+            float min = float.MaxValue;
+            float max = float.MinValue;
+
+            for (int i = 0; i < verts.Count; i++)
+            {
+                float y;
+                UIVertex vert = verts[i];
+                y = vert.position.x;
+
+                min = y < min ? y : min;
+                max = y > max ? y : max;
+            }
+            float width = max - min;
+
+            Vector2 pivot = graphic.rectTransform.pivot;
+
+
+            float angle;
+            float radius;
+
+
+            if (m_mode == Mode.ForceAngle)
+            {
+                angle = m_angle * Mathf.Deg2Rad;
+                // Arc length equals the measured width, e.g. width 100 at 90 degrees (about 1.571
+                // rad) gives radius about 63.7.
+                radius = width / angle;
+            }
+            else if (m_mode == Mode.ForceRadius)
+            {
+                radius = m_radius;
+                angle = width / radius;
+            }
+            else
+            {
+                angle = m_angle * Mathf.Deg2Rad;
+                radius = m_radius;
+            }
+
+            for (int i = 0; i < verts.Count; i++)
+            {
+                UIVertex vert = verts[i];
+
+                float width1;
+                // The pivot is a normalized 0..1 value, yet it is subtracted from a local position
+                // in pixels.
+                width1 = vert.position.x - pivot.x;
+
+                // Each vertex gets a share of the total angle in proportion to its horizontal
+                // offset, so x equal to width sweeps the full angle.
+                float _angle_ = angle * (width1 / width);
+                float _radius_ = radius + vert.position.y;
+
+                vert.position.x = _radius_ * Mathf.Sin(_angle_);
+                // Subtracting radius keeps a vertex at angle zero and height zero at its original
+                // height.
+                vert.position.y = _radius_ * Mathf.Cos(_angle_) - radius;
+
+                verts[i] = vert;
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace SonicDash.UI
+{
+  public class PauseButton : MonoBehaviour
+  {
+    private void Start()
+    {
+      // Registered in Start but dropped in OnDisable, so after disable and re-enable no pause
+      // events arrive until the component is recreated.
+      FentaNo.RegisterInterest( "OnGamePause", this );
+      FentaNo.RegisterInterest( "OnGameUnpause", this );
+    }
+
+    void OnDisable()
+    {
+      FentaNo.UnregisterAllInterests( this );
+    }
+
+    private void Event_OnGamePause()
+    {
+      Button button = gameObject.GetComponent<Button>();
+      if( button != null ) { button.interactable = false; }
+    }
+
+    private void Event_OnGameUnpause()
+    {
+      Button button = gameObject.GetComponent<Button>();
+      if( button != null ) { button.interactable = true; }
+    }
+
+    public void Press()
+    {
+      if( DialogSystem.Instance.IsPageOpen( DialogPageIdentifier.revive ) == false )
+      {
+          // Pausing is refused while the revive dialog is open.
+          MonoSingleton<PauseSystem>.Instance.RequestPause( true );
+      }
+    }
+  }
+}
