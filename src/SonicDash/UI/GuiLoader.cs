@@ -8,7 +8,6 @@ namespace SonicDash.UI
 	using UnityEngine;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.UI;
-	using Logger = SonicDash.Utils.Logger;
 	
 	/// <summary>
 	/// Other code should wait until Loaded is true before showing pages.

@@ -1,0 +1,6 @@
+namespace SonicDash.UI
+{
+    public class MenuPage : GuiPage
+    {
+    }
+}
