@@ -36,6 +36,21 @@ public abstract class EngineTest
 		return component;
 	}
 
+	/// <summary>
+	/// Reads a field of any visibility.
+	/// </summary>
+	protected static object Field(object target, string field)
+	{
+		for (System.Type type = target.GetType(); ; type = type.BaseType)
+		{
+			System.Reflection.FieldInfo info = type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+			if (info != null)
+			{
+				return info.GetValue(target);
+			}
+		}
+	}
+
 	protected static UnityEngine.Events.UnityEvent Counter(int[] count)
 	{
 		UnityEngine.Events.UnityEvent unityEvent = new UnityEngine.Events.UnityEvent();

@@ -9,5 +9,10 @@ namespace SonicDash.Player
 	public class Character : MonoBehaviour
 	{
 		public TrackSegment CurrentSegment { get; set; }
+
+		public MainTrackMovementController MainTrackMovementController
+		{
+			get { return GetComponent<MainTrackMovementController>(); }
+		}
 	}
 }

@@ -5,7 +5,6 @@ using SonicDash.Utils;
 namespace SonicDash.Player
 {
 using SonicDash.Player.Components;
-using SonicDash.Managers;
 public class CharacterInformationController : MonoSingleton<CharacterInformationController>
 {
 	private TeamSwapCharacterInformation[] m_characterInfoDictionary;
@@ -48,7 +47,7 @@ public class CharacterInformationController : MonoSingleton<CharacterInformation
 	{
 		System.Text.StringBuilder prefabFileNameSb = new System.Text.StringBuilder(100);
 
-		if ( character == CharacterDefines.Type.NONE )
+		if ( character == CharacterDefines.Type.None )
 		{
 			prefabFileNameSb.Append( "Characters/None_info" );
 		}

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace SonicDash.Player
 {
 	/// <summary>
@@ -6,5 +8,18 @@ namespace SonicDash.Player
 	public class Team : MonoSingleton<Team>
 	{
 		public Character CurrentCharacter { get; set; }
+
+		/// <summary>
+		/// Stops game time while a character's transition animation plays.
+		/// </summary>
+		public void FreezeGame()
+		{
+			Time.timeScale = 0f;
+		}
+
+		public void FinishedTransitionAnim()
+		{
+			Time.timeScale = 1f;
+		}
 	}
 }
