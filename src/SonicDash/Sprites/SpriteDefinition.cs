@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using SonicDash.Constants;
-using SonicDash.Util;
 using SonicDash.Progression;
 
 namespace SonicDash.Sprites

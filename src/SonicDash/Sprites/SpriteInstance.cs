@@ -3,8 +3,6 @@ using System;
 using UnityEngine;
 
 using SonicDash.Constants;
-using SonicDash.Buildings;
-using SonicDash.Utility;
 using SonicDash.SpriteBehaviour;
 
 namespace SonicDash.Sprites
