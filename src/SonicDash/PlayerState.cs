@@ -9,12 +9,31 @@ namespace SonicDash
 	public class PlayerState : MonoSingleton<PlayerState>
 	{
 		[SerializeField]
+		private int m_playersAge = -1;
+
+		[SerializeField]
 		private CharacterDefines.Type[] m_characterSlots = { CharacterDefines.Type.Sonic, CharacterDefines.Type.Tails, CharacterDefines.Type.Knuckles };
 
 		private void Start()
 		{
 			FentaNo.GenerateEvent("PlayerStateLoadComplete", this);
 		}
+
+		/// <summary>
+		/// -1 until the player gives an age; setting it records when, and raises PlayersAgeSet.
+		/// </summary>
+		public int PlayersAge
+		{
+			get { return m_playersAge; }
+			set
+			{
+				m_playersAge = value;
+				PlayersAgeDateSet = HLTime.GetCurrentTime();
+				FentaNo.GenerateEvent("PlayersAgeSet", new PlayerStateWriter());
+			}
+		}
+
+		public HLTime.HLDateTime PlayersAgeDateSet { get; set; }
 
 		public CharacterDefines.Type GetCharacterSlot(int slot)
 		{

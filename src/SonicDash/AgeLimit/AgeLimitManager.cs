@@ -2,7 +2,6 @@ namespace SonicDash.AgeLimit
 {
     using UnityEngine;
     using System;
-    using Json;
     using SonicDash;
 
     public class AgeLimitManager : MonoSingleton<AgeLimitManager>
