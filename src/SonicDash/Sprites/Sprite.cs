@@ -34,39 +34,4 @@ namespace SonicDash.Sprites
             get { return SpriteDefinition.Create(Type, name); }
         }
     }
-
-    public class ConsumableSprite : Sprite
-    {
-        [SerializeField]
-        private UnityEngine.Sprite m_displayImage;
-
-        public override SpriteDefines.SpriteType Type
-        {
-            get { return SpriteDefines.SpriteType.Consumable; }
-        }
-
-        public UnityEngine.Sprite DisplayImage
-        {
-            get { return m_displayImage; }
-        }
-    }
-
-    public class DurableSprite : Sprite
-    {
-        [SerializeField]
-        private UnityEngine.Sprite[] m_displayImages;
-
-        public override SpriteDefines.SpriteType Type
-        {
-            get { return SpriteDefines.SpriteType.Durable; }
-        }
-
-        /// <summary>
-        /// The image of a level; levels past the last image show the last one.
-        /// </summary>
-        public UnityEngine.Sprite DisplayImage(int level)
-        {
-            return m_displayImages[Mathf.Clamp(level, 0, m_displayImages.Length - 1)];
-        }
-    }
 }
