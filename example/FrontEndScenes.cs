@@ -38,11 +38,16 @@ public static class FrontEndScenes
 		return page;
 	}
 
-	public static Button AddButton(Component page, string name, UnityAction onClick)
+	public static T Child<T>(Component parent, string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
-		go.transform.SetParent(page.transform);
-		Button button = go.AddComponent<Button>();
+		go.transform.SetParent(parent.transform);
+		return go.AddComponent<T>();
+	}
+
+	public static Button AddButton(Component page, string name, UnityAction onClick)
+	{
+		Button button = Child<Button>(page, name);
 		button.onClick.AddListener(onClick);
 		return button;
 	}
@@ -55,9 +60,7 @@ public static class FrontEndScenes
 		DialogGeneralInformation dialog = Page<DialogGeneralInformation>(DialogPageIdentifier.general_information.ToString());
 		foreach (string label in new[] { "m_title", "m_informationLabel", "m_confirmationLabel", "m_positiveButtonLabel", "m_negativeButtonLabel" })
 		{
-			GameObject text = new GameObject(label);
-			text.transform.SetParent(dialog.transform);
-			EngineHost.Set(dialog, label, text.AddComponent<Text>());
+			EngineHost.Set(dialog, label, Child<Text>(dialog, label));
 		}
 		AddButton(dialog, "AcceptButton", dialog.Action_Positive);
 		EngineHost.Set(dialog, "m_negativeButton", AddButton(dialog, "CancelButton", dialog.Action_Negative).gameObject);
