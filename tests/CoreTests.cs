@@ -110,6 +110,7 @@ public class CoreTests : EngineTest
 		AudioSource source = Make<AudioSource>();
 		Make<UISoundEffectManager>("m_audioSource", source);
 		UISoundEffect effect = Make<UISoundEffect>("m_audioClip", new AudioClip(), "m_playOnAwake", true, "m_playOnlyWhenActive", true);
+		Assert.True(source.isPlaying);
 		source = Make<AudioSource>();
 		EngineHost.Set(UISoundEffectManager.Instance, "m_audioSource", source);
 		effect.enabled = false;

@@ -9,18 +9,11 @@ public static class IronSourceAdUnits
 	public const string REWARDED_VIDEO = "rewardedvideo";
 }
 
+/// <summary>
+/// The placement whose reward was earned; the game's code reads nothing of it.
+/// </summary>
 public class IronSourcePlacement
 {
-	public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
-	{
-		this.placementName = placementName;
-		this.rewardName = rewardName;
-		this.rewardAmount = rewardAmount;
-	}
-
-	public string placementName { get; }
-	public string rewardName { get; }
-	public int rewardAmount { get; }
 }
 
 public class IronSource
@@ -74,7 +67,7 @@ public class IronSource
 		}
 		if (m_videoCompletes && listeners.m_rewarded != null)
 		{
-			listeners.m_rewarded(new IronSourcePlacement("DefaultRewardedVideo", "Virtual Item", 1));
+			listeners.m_rewarded(new IronSourcePlacement());
 		}
 		if (listeners.m_closed != null)
 		{

@@ -20,16 +20,6 @@ namespace UnityEngine
 			set { SetParent(value); }
 		}
 
-		public int childCount
-		{
-			get { return m_children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return m_children[index];
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return new List<Transform>(m_children).GetEnumerator();
