@@ -40,26 +40,17 @@ namespace SonicDash.UI
         public void ShowPage(DialogPageIdentifier identifier, object parameters, Action onClosed)
         {
             HideCurrent();
-            m_queue.Insert(0, new Request { m_identifier = identifier, m_parameters = parameters, m_onClosed = onClosed });
-            ShowNext();
+            EnqueuePageAfterCurrent(identifier, parameters, onClosed);
         }
 
         public void EnqueuePage(DialogPageIdentifier identifier, object parameters, Action onClosed)
         {
-            m_queue.Add(new Request { m_identifier = identifier, m_parameters = parameters, m_onClosed = onClosed });
-            if (m_current == null)
-            {
-                ShowNext();
-            }
+            Enqueue(m_queue.Count, identifier, parameters, onClosed);
         }
 
         public void EnqueuePageAfterCurrent(DialogPageIdentifier identifier, object parameters, Action onClosed)
         {
-            m_queue.Insert(0, new Request { m_identifier = identifier, m_parameters = parameters, m_onClosed = onClosed });
-            if (m_current == null)
-            {
-                ShowNext();
-            }
+            Enqueue(0, identifier, parameters, onClosed);
         }
 
         public void CloseCurrentPage()
@@ -88,6 +79,15 @@ namespace SonicDash.UI
                 {
                     closed.m_onClosed();
                 }
+            }
+        }
+
+        private void Enqueue(int place, DialogPageIdentifier identifier, object parameters, Action onClosed)
+        {
+            m_queue.Insert(place, new Request { m_identifier = identifier, m_parameters = parameters, m_onClosed = onClosed });
+            if (m_current == null)
+            {
+                ShowNext();
             }
         }
 
