@@ -73,7 +73,7 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			List<T> found = new List<T>();
-			foreach (GameObject go in EngineHost.SceneObjects(false))
+			foreach (GameObject go in EngineHost.SceneObjects())
 			{
 				foreach (Component component in go.m_components)
 				{
@@ -240,7 +240,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in EngineHost.SceneObjects(false))
+			foreach (GameObject go in EngineHost.SceneObjects())
 			{
 				if (go.name == name)
 				{
@@ -252,7 +252,7 @@ namespace UnityEngine
 
 		public static GameObject FindWithTag(string tag)
 		{
-			foreach (GameObject go in EngineHost.SceneObjects(false))
+			foreach (GameObject go in EngineHost.SceneObjects())
 			{
 				if (go.tag == tag)
 				{
