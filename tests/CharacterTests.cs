@@ -26,14 +26,14 @@ public class CharacterTests : EngineTest
 		BoundImageOffsets offsets = Make<BoundImageOffsets>(slot.transform);
 		EngineHost.Set(Field(offsets, "m_defaultValues"), "m_xPosition", 10f);
 		EngineHost.Set(Field(offsets, "m_defaultValues"), "m_xScale", 1f);
-		EngineHost.Set(Entry(offsets, "m_offsets", CharacterDefines.Type.Tails), "m_xPosition", -4f);
-		EngineHost.Set(Entry(offsets, "m_offsets", CharacterDefines.Type.Tails), "m_xScale", 0.25f);
+		EngineHost.Set(Entry(offsets, "m_offsets", CharacterDefines.Type.CharacterB), "m_xPosition", -4f);
+		EngineHost.Set(Entry(offsets, "m_offsets", CharacterDefines.Type.CharacterB), "m_xScale", 0.25f);
 
-		team.Slot1_Character = CharacterDefines.Type.Tails;
+		team.Slot1_Character = CharacterDefines.Type.CharacterB;
 		offsets.OnCharacterChange();
 		RectTransform rect = (RectTransform)offsets.transform;
 		Assert.Equal((6f, 1.25f, 1f), (rect.anchoredPosition.x, rect.localScale.x, rect.localScale.z));
-		team.Slot1_Character = CharacterDefines.Type.Sonic;
+		team.Slot1_Character = CharacterDefines.Type.CharacterA;
 		offsets.OnCharacterChange();
 		Assert.Equal((10f, 1f), (rect.anchoredPosition.x, rect.localScale.x));
 	}
@@ -43,25 +43,25 @@ public class CharacterTests : EngineTest
 	{
 		Image source = Make<Image>();
 		source.sprite = new Sprite();
-		Sprite tails = new Sprite();
-		TeamSwapCharacterInformation info = Make<TeamSwapCharacterInformation>("m_character", CharacterDefines.Type.Sonic);
+		Sprite spriteB = new Sprite();
+		TeamSwapCharacterInformation info = Make<TeamSwapCharacterInformation>("m_character", CharacterDefines.Type.CharacterA);
 		GameObject go = new GameObject("image");
 		go.SetActive(false);
 		go.transform.SetParent(info.transform);
 		BoundImageReplacement replacement = go.AddComponent<BoundImageReplacement>();
 		EngineHost.Set(go.GetComponent<PropertyBinding>(), "m_source", new PropertyReference(source, "sprite"));
 		EngineHost.Set(go.GetComponent<PropertyBinding>(), "m_target", new PropertyReference(go.GetComponent<Image>(), "sprite"));
-		EngineHost.Set(Entry(replacement, "m_replacementImages", CharacterDefines.Type.Tails), "m_sprite", tails);
+		EngineHost.Set(Entry(replacement, "m_replacementImages", CharacterDefines.Type.CharacterB), "m_sprite", spriteB);
 		go.SetActive(true);
 		Assert.Same(source.sprite, go.GetComponent<Image>().sprite);
 
-		info.m_character = CharacterDefines.Type.Tails;
+		info.m_character = CharacterDefines.Type.CharacterB;
 		replacement.OnCharacterChange();
 		EngineHost.Step();
-		Assert.Same(tails, go.GetComponent<Image>().sprite);
+		Assert.Same(spriteB, go.GetComponent<Image>().sprite);
 		Assert.False(go.GetComponent<PropertyBinding>().enabled);
 
-		info.m_character = CharacterDefines.Type.Sonic;
+		info.m_character = CharacterDefines.Type.CharacterA;
 		replacement.OnCharacterChange();
 		Assert.Same(source.sprite, go.GetComponent<Image>().sprite);
 	}
@@ -78,26 +78,26 @@ public class CharacterTests : EngineTest
 	[Fact]
 	public void CharacterOwnershipHelperAnswersFromTheUnlocksAndNeverOwnsNone()
 	{
-		EngineHost.Set(CharacterUnLocks.Instance, "m_unlockedCharacters", new System.Collections.Generic.List<CharacterDefines.Type> { CharacterDefines.Type.None, CharacterDefines.Type.Tails });
-		Assert.True(Make<CharacterOwnershipHelper>("m_character", CharacterDefines.Type.Tails).IsCharacterOwned);
-		Assert.True(Make<CharacterOwnershipHelper>("m_character", CharacterDefines.Type.Sonic).IsCharacterNotOwned);
+		EngineHost.Set(CharacterUnLocks.Instance, "m_unlockedCharacters", new System.Collections.Generic.List<CharacterDefines.Type> { CharacterDefines.Type.None, CharacterDefines.Type.CharacterB });
+		Assert.True(Make<CharacterOwnershipHelper>("m_character", CharacterDefines.Type.CharacterB).IsCharacterOwned);
+		Assert.True(Make<CharacterOwnershipHelper>("m_character", CharacterDefines.Type.CharacterA).IsCharacterNotOwned);
 		Assert.False(Make<CharacterOwnershipHelper>("m_character", CharacterDefines.Type.None).IsCharacterOwned);
 	}
 
 	[Fact]
 	public void CharacterInformationControllerLoadsEachCharactersInformationThatExists()
 	{
-		foreach (CharacterDefines.Type character in new[] { CharacterDefines.Type.None, CharacterDefines.Type.Sonic })
+		foreach (CharacterDefines.Type character in new[] { CharacterDefines.Type.None, CharacterDefines.Type.CharacterA })
 		{
 			GameObject asset = EngineHost.Asset(character + "_info");
 			asset.AddComponent<TeamSwapCharacterInformation>().m_character = character;
-			EngineHost.RegisterResource(character == CharacterDefines.Type.None ? "Characters/None_info" : "Characters/Sonic/sonic_info", asset);
+			EngineHost.RegisterResource(character == CharacterDefines.Type.None ? "Characters/None_info" : "Characters/CharacterA/charactera_info", asset);
 		}
 		CharacterInformationController controller = CharacterInformationController.Instance;
 		EngineHost.Step();
 		Assert.Equal(CharacterDefines.Type.None, controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.None).Character);
-		Assert.Same(controller.transform, controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.Sonic).transform.parent);
-		Assert.Null(controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.Tails));
+		Assert.Same(controller.transform, controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.CharacterA).transform.parent);
+		Assert.Null(controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.CharacterB));
 	}
 
 	[Fact]

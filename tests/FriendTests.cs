@@ -72,16 +72,16 @@ public class FriendTests : EngineTest
 		CharacterSpecificContent character = FrontEndScenes.Child<CharacterSpecificContent>(m_dialog, "m_character0");
 		EngineHost.Set(m_dialog, "m_character0", character);
 		BoundImageOffsets offsets = FrontEndScenes.Child<BoundImageOffsets>(character, "portrait");
-		EngineHost.Set(((System.Array)Field(offsets, "m_offsets")).GetValue((int)CharacterDefines.Type.Knuckles), "m_xPosition", 3f);
+		EngineHost.Set(((System.Array)Field(offsets, "m_offsets")).GetValue((int)CharacterDefines.Type.CharacterC), "m_xPosition", 3f);
 		m_leaderboard.m_entries[1] = new EventLeaderboard.Entry
 		{
-			m_playerId = 8, m_userName = "Amy", m_score = 1234567, m_userImage = new Texture2D(64, 32), m_vip = true, m_rank = 2,
-			m_characters = new[] { CharacterDefines.Type.Knuckles, CharacterDefines.Type.Sonic, CharacterDefines.Type.Tails },
+			m_playerId = 8, m_userName = "Kim", m_score = 1234567, m_userImage = new Texture2D(64, 32), m_vip = true, m_rank = 2,
+			m_characters = new[] { CharacterDefines.Type.CharacterC, CharacterDefines.Type.CharacterA, CharacterDefines.Type.CharacterB },
 			m_sprites = new[] { 31, 31, 99 }, m_spriteLevels = new[] { 1, 0, 0 }
 		};
 		ShowEntry(1);
 
-		Assert.Equal(("Amy", "1,234,567", true), (m_dialog.transform.Find("m_userName").GetComponent<Text>().text, m_dialog.transform.Find("m_userScore").GetComponent<Text>().text, ((GameObject)Field(m_dialog, "m_vipImage")).activeSelf));
+		Assert.Equal(("Kim", "1,234,567", true), (m_dialog.transform.Find("m_userName").GetComponent<Text>().text, m_dialog.transform.Find("m_userScore").GetComponent<Text>().text, ((GameObject)Field(m_dialog, "m_vipImage")).activeSelf));
 		Assert.Equal(64f, m_dialog.transform.Find("m_userImage").GetComponent<Image>().sprite.rect.width);
 		Assert.Same(m_ranks[1], m_dialog.transform.Find("m_userRank").GetComponent<Image>().sprite);
 		Assert.Equal(3f, ((RectTransform)offsets.transform).anchoredPosition.x);

@@ -12,7 +12,7 @@ namespace SonicDash
 		private int m_playersAge = -1;
 
 		[SerializeField]
-		private CharacterDefines.Type[] m_characterSlots = { CharacterDefines.Type.Sonic, CharacterDefines.Type.Tails, CharacterDefines.Type.Knuckles };
+		private CharacterDefines.Type[] m_characterSlots = { CharacterDefines.Type.CharacterA, CharacterDefines.Type.CharacterB, CharacterDefines.Type.CharacterC };
 
 		private void Start()
 		{

@@ -8,9 +8,9 @@ namespace SonicDash.Constants
 		public enum Type
 		{
 			None,
-			Sonic,
-			Tails,
-			Knuckles
+			CharacterA,
+			CharacterB,
+			CharacterC
 		}
 
 		/// <summary>
