@@ -94,7 +94,7 @@ public class CoreTests : EngineTest
 	}
 
 	[Fact]
-	public void FPSTextShowsTheRateOfEachIntervalInItsColour()
+	public void FPSTextShowsTheRateOfEachIntervalInItsColourWithPausedFramesAddingZero()
 	{
 		FPSText fps = Make<FPSText>();
 		Text text = fps.gameObject.AddComponent<Text>();
@@ -102,6 +102,11 @@ public class CoreTests : EngineTest
 		Assert.Equal(("4.00 FPS", Color.red), (text.text, text.color));
 		EngineHost.Step(1f / 32f, 16);
 		Assert.Equal(("32.00 FPS", Color.white), (text.text, text.color));
+		PauseSystem.Instance.RequestPause(false);
+		EngineHost.Step(0.125f, 4);
+		PauseSystem.Instance.RequestUnpause();
+		EngineHost.Step(0.125f, 4);
+		Assert.Equal(("4.00 FPS", Color.red), (text.text, text.color));
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ namespace SonicDash.UI
             m_timeleft -= Time.deltaTime;
             // Dividing timeScale by deltaTime counts frames at scaled time; at timeScale 0 this
             // adds zero for that frame rather than compensating.
-            m_accum += Time.timeScale / Time.deltaTime;
+            m_accum += Time.timeScale > 0 ? Time.timeScale / Time.deltaTime : 0;
             m_frames++;
 
             // Interval ended - update GUI text and start new interval
