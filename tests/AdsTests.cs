@@ -22,8 +22,8 @@ public class AdsTests : EngineTest
 	}
 
 	/// <summary>
-	/// On a device that takes adverts, the player state loads after the managers have started, then
-	/// the player gives an age.
+	/// On a device that takes adverts, the player state loads, after the managers have started unless
+	/// it was in the scene first, then the player gives an age.
 	/// </summary>
 	private static void LoadPlayerAged(int age)
 	{
@@ -82,37 +82,41 @@ public class AdsTests : EngineTest
 	}
 
 	[Fact]
-	public void UnityAdsStartAfterTheAgeGateAndRewardOnlyAFinishedVideo()
+	public void UnityAdsStartWithThePlayerStateFirstInTheSceneAndRewardOnlyAVideoTheHostFinishes()
 	{
+		PlayerState first = PlayerState.Instance;
 		UnityAdsManager ads = Make<UnityAdsManager>();
 		Assert.False(ads.IsRewardedVideoReady());
 		LoadPlayerAged(20);
 		Assert.True(ads.IsRewardedVideoReady() && ads.IsInterstitialReady());
 
 		ads.ShowRewardedVideo();
-		Assert.Equal(new[] { "Ads3rdPartyActive unityads", "Ads3rdPartyInactive unityads" }, HLPluginController.Instance.Calls);
-		Assert.Equal(new[] { "AdIncentivisedVideoComplete unityads", "AdInactive unityads" }, Lorsalio.Ads.Calls);
-		Advertisement.SetShowResult(ShowResult.Skipped);
+		Assert.Empty(Lorsalio.Ads.Calls);
+		Advertisement.SetShowResult(ShowResult.Finished);
 		ads.ShowRewardedVideo();
-		Assert.Equal(2, Lorsalio.Ads.Calls.Count);
-		Assert.Equal("Ads3rdPartyActive unityads", HLPluginController.Instance.Calls[2]);
+		Assert.Equal(new[] { "Ads3rdPartyActive unityads", "Ads3rdPartyActive unityads", "Ads3rdPartyInactive unityads" }, HLPluginController.Instance.Calls);
+		Assert.Equal(new[] { "AdIncentivisedVideoComplete unityads", "AdInactive unityads" }, Lorsalio.Ads.Calls);
 	}
 
 	[Fact]
-	public void SupersonicAdsStartAfterTheAgeGateAndRewardOnlyAVideoThatCompletes()
+	public void SupersonicAdsStartWithThePlayerStateFirstInTheSceneAndRewardOnlyAVideoTheHostCompletes()
 	{
+		PlayerState first = PlayerState.Instance;
 		SupersonicAdsManager ads = Make<SupersonicAdsManager>();
 		Assert.False(ads.IsVideoReady());
 		LoadPlayerAged(20);
 		Assert.True(ads.IsVideoReady());
 		Assert.Equal(HLPlugin.Utils.GetDeviceAdId(), IronSource.Agent.UserId);
 
-		IronSource.SetVideoCompletes(false);
 		ads.ShowRewardedVideo();
+		EngineHost.Step();
 		Assert.Empty(Lorsalio.Ads.Calls);
 		IronSource.SetVideoCompletes(true);
 		ads.ShowRewardedVideo();
+		Assert.Equal("Ads3rdPartyActive supersonic", HLPluginController.Instance.Calls[^1]);
+		EngineHost.Step();
 		Assert.Equal(new[] { "AdIncentivisedVideoComplete supersonic", "AdInactive supersonic" }, Lorsalio.Ads.Calls);
+		Assert.Equal("Ads3rdPartyInactive supersonic", HLPluginController.Instance.Calls[^1]);
 		EngineHost.ApplicationPause(true);
 		Assert.True(IronSource.Agent.Paused);
 	}

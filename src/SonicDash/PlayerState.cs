@@ -1,10 +1,12 @@
+using System.Collections;
 using UnityEngine;
 using SonicDash.Constants;
 
 namespace SonicDash
 {
 	/// <summary>
-	/// The player's saved state; once it has loaded, PlayerStateLoadComplete is raised.
+	/// The player's saved state; once it has loaded, a frame after it starts so that every object has
+	/// started too, PlayerStateLoadComplete is raised.
 	/// </summary>
 	public class PlayerState : MonoSingleton<PlayerState>
 	{
@@ -16,6 +18,12 @@ namespace SonicDash
 
 		private void Start()
 		{
+			StartCoroutine(RaiseLoadComplete());
+		}
+
+		private IEnumerator RaiseLoadComplete()
+		{
+			yield return null;
 			FentaNo.GenerateEvent("PlayerStateLoadComplete", this);
 		}
 

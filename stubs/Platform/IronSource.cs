@@ -1,6 +1,7 @@
 // Stand-in for the ironSource SDK: it shows no advert. init makes a rewarded video available, and
-// showing one raises the SDK's events in order: opened, started, ended, rewarded if the host lets the
-// video complete (it does unless set), closed. Its listeners last as long as the scene.
+// showing one raises the SDK's events on the next frame, in order: opened, started, ended, rewarded
+// only if the host lets the video complete (IronSource.SetVideoCompletes; it does not unless set),
+// closed. Its listeners last as long as the scene.
 using System;
 using UnityEngine;
 
@@ -18,7 +19,7 @@ public class IronSourcePlacement
 
 public class IronSource
 {
-	private bool m_videoCompletes = true;
+	private bool m_videoCompletes;
 
 	public static IronSource Agent
 	{
@@ -55,7 +56,15 @@ public class IronSource
 		}
 	}
 
+	/// <summary>
+	/// The advert plays after the call has returned.
+	/// </summary>
 	public void showRewardedVideo()
+	{
+		EngineHost.NextFrame(PlayRewardedVideo);
+	}
+
+	private void PlayRewardedVideo()
 	{
 		IronSourceEvents.Listeners listeners = IronSourceEvents.Current;
 		foreach (Action step in new[] { listeners.m_opened, listeners.m_started, listeners.m_ended })

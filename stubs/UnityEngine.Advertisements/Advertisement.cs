@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads SDK: it shows no advert. Initialising makes every placement ready, and
-// showing one reports the result that the host set (Finished unless set), or Failed before
-// initialising.
+// showing one reports the result that the host set (Advertisement.SetShowResult; Skipped unless
+// set), or Failed before initialising.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,7 +22,7 @@ namespace UnityEngine.Advertisements
 		private class State
 		{
 			public bool m_initialized;
-			public ShowResult m_result = ShowResult.Finished;
+			public ShowResult m_result = ShowResult.Skipped;
 		}
 
 		public static bool isSupported
