@@ -19,23 +19,35 @@ public class CharacterTests : EngineTest
 	}
 
 	[Fact]
-	public void BoundImageOffsetsAddTheOffsetsOfTheCharacterOfTheirSlot()
+	public void ASlotPortraitFollowsTheCharacterOfItsSlotInSpriteAndOffsets()
 	{
+		CharacterDefines.Type[] slots = (CharacterDefines.Type[])Field(PlayerState.Instance, "m_characterSlots");
+		slots[1] = CharacterDefines.Type.CharacterC;
+		Image source = Make<Image>();
+		source.sprite = new Sprite();
+		Sprite spriteC = new Sprite();
 		TeamSwapInformation team = Make<TeamSwapInformation>();
 		CharacterSlotSpecificContent slot = Make<CharacterSlotSpecificContent>(team.transform, "m_slot", 1);
-		BoundImageOffsets offsets = Make<BoundImageOffsets>(slot.transform);
+		GameObject portrait = new GameObject("portrait");
+		portrait.SetActive(false);
+		portrait.transform.SetParent(slot.transform);
+		BoundImageReplacement replacement = portrait.AddComponent<BoundImageReplacement>();
+		BoundImageOffsets offsets = portrait.AddComponent<BoundImageOffsets>();
+		EngineHost.Set(portrait.GetComponent<PropertyBinding>(), "m_source", new PropertyReference(source, "sprite"));
+		EngineHost.Set(portrait.GetComponent<PropertyBinding>(), "m_target", new PropertyReference(portrait.GetComponent<Image>(), "sprite"));
+		EngineHost.Set(Entry(replacement, "m_replacementImages", CharacterDefines.Type.CharacterC), "m_sprite", spriteC);
 		EngineHost.Set(Field(offsets, "m_defaultValues"), "m_xPosition", 10f);
 		EngineHost.Set(Field(offsets, "m_defaultValues"), "m_xScale", 1f);
 		EngineHost.Set(Entry(offsets, "m_offsets", CharacterDefines.Type.CharacterB), "m_xPosition", -4f);
 		EngineHost.Set(Entry(offsets, "m_offsets", CharacterDefines.Type.CharacterB), "m_xScale", 0.25f);
+		portrait.SetActive(true);
+		Make<PropertyBinding>("m_source", new PropertyReference(Make<GameSwipe>(), "Slot1Character"), "m_target", new PropertyReference(team, "Slot1_Character"));
 
-		team.Slot1_Character = CharacterDefines.Type.CharacterB;
-		offsets.OnCharacterChange();
-		RectTransform rect = (RectTransform)offsets.transform;
-		Assert.Equal((6f, 1.25f, 1f), (rect.anchoredPosition.x, rect.localScale.x, rect.localScale.z));
-		team.Slot1_Character = CharacterDefines.Type.CharacterA;
-		offsets.OnCharacterChange();
-		Assert.Equal((10f, 1f), (rect.anchoredPosition.x, rect.localScale.x));
+		RectTransform rect = (RectTransform)portrait.transform;
+		Assert.Equal((spriteC, 10f, 1f), (portrait.GetComponent<Image>().sprite, rect.anchoredPosition.x, rect.localScale.x));
+		slots[1] = CharacterDefines.Type.CharacterB;
+		EngineHost.Step();
+		Assert.Equal((source.sprite, 6f, 1.25f, 1f), (portrait.GetComponent<Image>().sprite, rect.anchoredPosition.x, rect.localScale.x, rect.localScale.z));
 	}
 
 	[Fact]
@@ -85,19 +97,29 @@ public class CharacterTests : EngineTest
 	}
 
 	[Fact]
-	public void CharacterInformationControllerLoadsEachCharactersInformationThatExists()
+	public void CharacterInformationControllerLoadsItsOwnCopyOfEachCharactersInformationThatExists()
 	{
+		Image source = Make<Image>();
+		source.sprite = new Sprite();
+		GameObject portrait = EngineHost.Asset("portrait");
 		foreach (CharacterDefines.Type character in new[] { CharacterDefines.Type.None, CharacterDefines.Type.CharacterA })
 		{
 			GameObject asset = EngineHost.Asset(character + "_info");
 			asset.AddComponent<TeamSwapCharacterInformation>().m_character = character;
 			EngineHost.RegisterResource(character == CharacterDefines.Type.None ? "Characters/None_info" : "Characters/CharacterA/charactera_info", asset);
 		}
+		portrait.transform.SetParent(((GameObject)Resources.Load("Characters/CharacterA/charactera_info", typeof(GameObject))).transform);
+		PropertyBinding binding = portrait.AddComponent<PropertyBinding>();
+		EngineHost.Set(binding, "m_source", new PropertyReference(source, "sprite"));
+		EngineHost.Set(binding, "m_target", new PropertyReference(portrait.AddComponent<Image>(), "sprite"));
 		CharacterInformationController controller = CharacterInformationController.Instance;
 		EngineHost.Step();
 		Assert.Equal(CharacterDefines.Type.None, controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.None).Character);
-		Assert.Same(controller.transform, controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.CharacterA).transform.parent);
+		Transform loaded = controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.CharacterA).transform;
+		Assert.Same(controller.transform, loaded.parent);
 		Assert.Null(controller.GetTeamSwapCharacterInformation(CharacterDefines.Type.CharacterB));
+		Assert.Same(source.sprite, loaded.Find("portrait").GetComponent<Image>().sprite);
+		Assert.Null(portrait.GetComponent<Image>().sprite);
 	}
 
 	[Fact]

@@ -56,11 +56,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Copies a game object and its children into the scene; components are copied field by field.
+		/// Copies a game object and its children into the scene; the copy is independent of the original.
 		/// </summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject clone = EngineHost.Clone((GameObject)original, null);
+			GameObject clone = EngineHost.Clone((GameObject)original);
 			EngineHost.Activate(clone);
 			return clone;
 		}
