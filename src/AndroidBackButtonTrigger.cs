@@ -112,7 +112,7 @@ public class AndroidBackButtonTrigger : MonoBehaviour
 			}
 			else
 			{
-				return false;
+				return true;
 			}
 		}
 
@@ -134,6 +134,10 @@ public class AndroidBackButtonTrigger : MonoBehaviour
 						// Move back to the previous page
 						openPreviousPage.OpenPage();
 
+						return true;
+					}
+					else
+					{
 						return true;
 					}
 				}

@@ -71,6 +71,32 @@ public class PageSystemTests : EngineTest
 	}
 
 	[Fact]
+	public void BackButtonThatPressesAPagesCloseButtonHasHandledThePress()
+	{
+		OverlayPage overlay = FrontEndScenes.Page<OverlayPage>("rings_banked");
+		FrontEndScenes.Page<MenuPage>("splash");
+		MenuPage settings = FrontEndScenes.Page<MenuPage>("settings");
+		FrontEndScenes.GeneralInformation();
+		Make<AndroidBackButtonTrigger>();
+		int[] closes = { 0 };
+		FrontEndScenes.AddButton(settings, "CloseButton", () => closes[0]++);
+		FrontEndScenes.AddButton(overlay, "CloseButton", () => closes[0]++);
+		EngineHost.Set(FrontEndScenes.Child<OpenPreviousMenuPage>(overlay, "Back"), "m_defaultPage", MenuPageIdentifier.splash);
+		Open(MenuPageIdentifier.splash);
+		Open(MenuPageIdentifier.settings);
+		Settle();
+		PressEscape();
+		Assert.Equal(1, closes[0]);
+
+		MenuSystem.Instance.MoveToPreviousPage();
+		OverlaySystem.Instance.ShowPage(OverlayPageIdentifier.rings_banked);
+		Settle();
+		PressEscape();
+		Assert.Equal(2, closes[0]);
+		Assert.True(DialogSystem.Instance.Empty);
+	}
+
+	[Fact]
 	public void BackButtonUnpausesOnThePausePage()
 	{
 		FrontEndScenes.Page<MenuPage>("pause");
