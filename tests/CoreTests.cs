@@ -176,7 +176,7 @@ public class CoreTests : EngineTest
 	}
 
 	[Fact]
-	public void GuiPageCameraKeepsTheFirstCameraOfATag()
+	public void GuiPageCameraKeepsTheFirstLiveCameraOfATag()
 	{
 		GameObject first = new GameObject("first") { tag = "Core Test Camera" };
 		first.AddComponent<GuiPageCamera>();
@@ -185,5 +185,13 @@ public class CoreTests : EngineTest
 		EngineHost.Step();
 		Assert.Same(first.GetComponent<Camera>(), GuiPageCamera.GetCameraFromTag("Core Test Camera"));
 		Assert.True(second == null);
+
+		Object.Destroy(first);
+		EngineHost.Step();
+		GameObject third = new GameObject("third") { tag = "Core Test Camera" };
+		third.AddComponent<GuiPageCamera>();
+		EngineHost.Step();
+		Assert.Same(third.GetComponent<Camera>(), GuiPageCamera.GetCameraFromTag("Core Test Camera"));
+		Assert.True(third != null);
 	}
 }

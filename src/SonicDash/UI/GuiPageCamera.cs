@@ -7,7 +7,7 @@ namespace SonicDash.UI
     public class GuiPageCamera : MonoBehaviour
     {
         /// <summary>
-        /// Static, so one camera per tag is shared across every scene for the life of the process.
+        /// Static, so one camera per tag is shared across every scene for as long as it lives.
         /// </summary>
         private static Dictionary<string, Camera> s_cameraRegistry = new Dictionary<string, Camera>();
 
@@ -26,15 +26,16 @@ namespace SonicDash.UI
 
             if (camComp != null)
             {
-                // The first camera registered for a tag wins. Later ones destroy their whole
-                // GameObject.
-                if(s_cameraRegistry.ContainsKey(gameObject.tag))
+                // The first camera registered for a tag wins while it lives. Later ones destroy
+                // their whole GameObject; once it is destroyed, the next one takes its place.
+                Camera registeredCamera;
+                if(s_cameraRegistry.TryGetValue(gameObject.tag, out registeredCamera) && registeredCamera != null)
                 {
                     Destroy(gameObject);
                 }
                 else 
                 {
-                    s_cameraRegistry.Add(gameObject.tag, camComp);
+                    s_cameraRegistry[gameObject.tag] = camComp;
                 }
             }
         }
