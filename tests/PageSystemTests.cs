@@ -287,14 +287,17 @@ public class PageSystemTests : EngineTest
 	}
 
 	[Fact]
-	public void PauseButtonControllerHidesAndShowsThePauseButtons()
+	public void PauseButtonControllerHidesAndShowsThePauseButtonsWhichStillFollowThePause()
 	{
 		PauseButton pause = Make<PauseButton>();
+		Button button = pause.gameObject.AddComponent<Button>();
 		PauseButtonController controller = Make<PauseButtonController>();
 		controller.HidePauseButtons();
 		Assert.False(pause.gameObject.activeSelf);
 		controller.ShowPauseButtons();
 		Assert.True(pause.gameObject.activeSelf);
+		PauseSystem.Instance.RequestPause(false);
+		Assert.False(button.interactable);
 	}
 
 	[Fact]

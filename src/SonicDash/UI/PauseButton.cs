@@ -5,10 +5,10 @@ namespace SonicDash.UI
 {
   public class PauseButton : MonoBehaviour
   {
-    private void Start()
+    private void OnEnable()
     {
-      // Registered in Start but dropped in OnDisable, so after disable and re-enable no pause
-      // events arrive until the component is recreated.
+      // Registered in OnEnable and dropped in OnDisable, so pause events arrive whenever the
+      // button is enabled.
       FentaNo.RegisterInterest( "OnGamePause", this );
       FentaNo.RegisterInterest( "OnGameUnpause", this );
     }
