@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,7 +7,8 @@ namespace SonicDash.UI
   public class PauseButtonController : MonoBehaviour
   {
     /// <summary>
-    /// Static, so the hidden set is shared across all controllers; the latest Hide overwrites it.
+    /// Static, so the hidden set is shared across all controllers; each Hide adds to it and Show
+    /// empties it.
     /// </summary>
     private static PauseButton[] hiddenPauseButtons = new PauseButton[ 0 ];
 
@@ -15,9 +17,9 @@ namespace SonicDash.UI
     /// </summary>
     public void HidePauseButtons()
     {
-        // FindObjectsOfType returns only active objects, so buttons already hidden are not
-        // recorded and stay hidden on Show.
-        hiddenPauseButtons = GameObject.FindObjectsOfType<PauseButton>();
+        // FindObjectsOfType returns only active objects, so the buttons hidden by an earlier Hide,
+        // those not destroyed since, are kept in the set; buttons hidden otherwise stay hidden on Show.
+        hiddenPauseButtons = hiddenPauseButtons.Where( button => button != null ).Concat( GameObject.FindObjectsOfType<PauseButton>() ).ToArray();
         for( int currentButtonIndex = 0; currentButtonIndex < hiddenPauseButtons.Length; currentButtonIndex++ )
         {
             hiddenPauseButtons[currentButtonIndex].gameObject.SetActive( false );
@@ -34,6 +36,7 @@ namespace SonicDash.UI
         {
             hiddenPauseButtons[currentButtonIndex].gameObject.SetActive( true );
         }
+        hiddenPauseButtons = new PauseButton[ 0 ];
     }
   }
 }
