@@ -137,7 +137,7 @@ public class CoreTests : EngineTest
 	}
 
 	[Fact]
-	public void ArcBendsTheGraphicAlongACircleOfItsWidth()
+	public void ArcBendsTheGraphicAlongACircleOfItsWidthOrOfAForcedRadius()
 	{
 		Image image = Make<Image>();
 		image.rectTransform.pivot = Vector2.zero;
@@ -146,6 +146,13 @@ public class CoreTests : EngineTest
 		Assert.Equal(new Vector3(0f, 0f, 0f), vertices[0]);
 		Assert.Equal((163.662, -63.662), (System.Math.Round(vertices[2].x, 3), System.Math.Round(vertices[2].y, 3)));
 		Assert.Equal((63.662, -63.662), (System.Math.Round(vertices[4].x, 3), System.Math.Round(vertices[4].y, 3)));
+
+		Arc forceRadius = image.GetComponent<Arc>();
+		EngineHost.Set(forceRadius, "m_mode", Arc.Mode.ForceRadius);
+		EngineHost.Set(forceRadius, "m_angle", 0f);
+		EngineHost.Set(forceRadius, "m_radius", 100f);
+		vertices = image.Rebuild().vertices;
+		Assert.Equal((168.294, 8.06), (System.Math.Round(vertices[2].x, 3), System.Math.Round(vertices[2].y, 3)));
 	}
 
 	[Fact]

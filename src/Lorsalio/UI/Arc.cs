@@ -36,9 +36,9 @@ namespace Lorsalio.UI
 
         public void ModifyVertices(List<UIVertex> verts)
         {
-            // Angles under one degree, in either direction, leave the mesh unchanged, which also
-            // keeps ForceAngle from dividing by a near-zero angle.
-            if (graphic == null || Mathf.Abs(m_angle) < 1f)
+            // Where the mode uses the angle, angles under one degree, in either direction, leave the
+            // mesh unchanged, which also keeps ForceAngle from dividing by a near-zero angle.
+            if (graphic == null || (m_mode != Mode.ForceRadius && Mathf.Abs(m_angle) < 1f))
                 return;
 
             float min = float.MaxValue;
@@ -85,9 +85,9 @@ namespace Lorsalio.UI
                 UIVertex vert = verts[i];
 
                 float width1;
-                // The pivot is a normalized 0..1 value, yet it is subtracted from a local position
-                // in pixels.
-                width1 = vert.position.x - pivot.x;
+                // The pivot is a normalized 0..1 value, so it is scaled across the measured width
+                // before it is subtracted from a local position in pixels.
+                width1 = vert.position.x - (min + pivot.x * width);
 
                 // Each vertex gets a share of the total angle in proportion to its horizontal
                 // offset, so x equal to width sweeps the full angle.
