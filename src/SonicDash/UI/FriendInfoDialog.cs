@@ -389,9 +389,9 @@ namespace SonicDash.UI
 			}
 			else
 			{
-				// A null response is stored as 0 so Update still finishes instead of waiting for
-				// the timeout.
-				m_result = 0;
+				// A null response is stored as an error result (any result other than 0, 1 or 2)
+				// so Update reports the error instead of waiting for the timeout.
+				m_result = 3;
 			}
 		}
 		
