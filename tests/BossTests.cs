@@ -67,6 +67,15 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
+	public void AMineFiredFromABossOffTheCentreStagesAboveItsDestination()
+	{
+		m_boss.transform.position = new Vector3(-3f, 0f, 0f);
+		BossMineController mine = Fire(50f);
+		EngineHost.Step(0.1f, 12);
+		Assert.Equal(new Vector3(2f, 5f, 10f), mine.transform.position);
+	}
+
+	[Fact]
 	public void AQueuedMineExpiresWhenTheRunnerStops()
 	{
 		BossMineController mine = Fire(50f);

@@ -137,7 +137,8 @@ namespace SonicDash.Boss
 			Vector3 bossLocation = SourceBoss.transform.position + SourceBossOffset;
 	
 			Vector3 stagingOffsetFromBoss = Vector3.zero;
-			stagingOffsetFromBoss.x = MineDestination.Location.x - bossLocation.x;
+			// X and y are absolute, like the boss's start position that the flight moves from.
+			stagingOffsetFromBoss.x = MineDestination.Location.x;
 			stagingOffsetFromBoss.y = MineDestination.Location.y + stagingHeight;
 			// Z is kept relative to the boss so that adding the runner's z each frame keeps the
 			// mine the same distance ahead while everything moves forward.
