@@ -32,6 +32,16 @@ public class SupersonicAdsManager : MonoSingleton<SupersonicAdsManager>
         IronSourceEvents.onRewardedVideoAdEndedEvent += new System.Action(VideoEndEvent);
 
     }
+
+    void OnDisable()
+    {
+        IronSourceEvents.onRewardedVideoAdOpenedEvent -= new System.Action( RewardedVideoAdOpenedEvent );
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= new System.Action<IronSourcePlacement>(RewardedVideoAdRewardedEvent);
+        IronSourceEvents.onRewardedVideoAdClosedEvent -= new System.Action(RewardedVideoAdClosedEvent);
+        IronSourceEvents.onRewardedVideoAvailabilityChangedEvent -= new System.Action<bool>(VideoAvailabilityChangedEvent);
+        IronSourceEvents.onRewardedVideoAdStartedEvent -= new System.Action(VideoStartEvent);
+        IronSourceEvents.onRewardedVideoAdEndedEvent -= new System.Action(VideoEndEvent);
+    }
     		
 	/// <summary>
 	/// Passes Unity's pause and resume on to the ironSource agent.
@@ -89,7 +99,8 @@ public class SupersonicAdsManager : MonoSingleton<SupersonicAdsManager>
     }
     /// <summary>
     /// The close and reward callbacks can arrive in either order. The reward is given by whichever
-    /// arrives second, once both flags are true.
+    /// arrives second, once both flags are true; a close without a reward yet marks the provider
+    /// inactive.
     /// </summary>
     void RewardedVideoAdClosedEvent()
     {        
@@ -97,6 +108,11 @@ public class SupersonicAdsManager : MonoSingleton<SupersonicAdsManager>
         if( m_rewardedVideoRewardEventReceived == true )
         {
             DoGiveRewardedVideoReward();
+        }
+        else
+        {
+            HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
+            Lorsalio.Ads.AdInactive( m_adProviderString );
         }
     }    
 

@@ -27,8 +27,8 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
 
     public void ShowRewardedVideo()                                                                                                                                           
     {	 		
-		// The provider is marked active before the ad shows. Only a Finished rewarded result marks
-		// it inactive again.
+		// The provider is marked active before the ad shows. Any result marks it inactive again;
+		// only a Finished one is rewarded.
 		HLPluginController.Instance.Ads3rdPartyActive( m_adProviderString );
         ShowOptions options = new ShowOptions();
         options.resultCallback = this.RewardedVideoCallback;
@@ -39,7 +39,9 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
     public void ShowInterstitial()
     {        
 		HLPluginController.Instance.Ads3rdPartyActive( m_adProviderString );                   
-        Advertisement.Show( "defaultZone" ); 
+        ShowOptions options = new ShowOptions();
+        options.resultCallback = this.InterstitialCallback;
+        Advertisement.Show( "defaultZone", options ); 
     }
 
 
@@ -102,7 +104,7 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
     void Initialize()
     {      
         string appId = null;
-        appId = androidGameId;
+        appId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
 
         // Does nothing on unsupported platforms or when already initialised, so repeat calls are
         // harmless.
@@ -119,17 +121,23 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
     {        
         switch (result)
         {
-            // Only a finished video is rewarded. Skipped and Failed results do nothing.
+            // Only a finished video is rewarded. Skipped and Failed results only end the ad.
             case UnityEngine.Advertisements.ShowResult.Finished:                
                 Lorsalio.Ads.AdIncentivisedVideoComplete( m_adProviderString );			 	
-		        HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
-                Lorsalio.Ads.AdInactive( m_adProviderString );                
                 break;
             case UnityEngine.Advertisements.ShowResult.Skipped:                
                 break;
             case UnityEngine.Advertisements.ShowResult.Failed:                
                 break;
         }
+        HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
+        Lorsalio.Ads.AdInactive( m_adProviderString );                
+    }
+
+    void InterstitialCallback(UnityEngine.Advertisements.ShowResult result)
+    {        
+        HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
+        Lorsalio.Ads.AdInactive( m_adProviderString );                
     }
 
 }

@@ -25,9 +25,9 @@ public class AdsTests : EngineTest
 	/// On a device that takes adverts, the player state loads, after the managers have started unless
 	/// it was in the scene first, then the player gives an age.
 	/// </summary>
-	private static void LoadPlayerAged(int age)
+	private static void LoadPlayerAged(int age, RuntimePlatform platform = RuntimePlatform.Android)
 	{
-		EngineHost.SetPlatform(RuntimePlatform.Android);
+		EngineHost.SetPlatform(platform);
 		EngineHost.Step();
 		PlayerState state = PlayerState.Instance;
 		EngineHost.Step();
@@ -82,7 +82,7 @@ public class AdsTests : EngineTest
 	}
 
 	[Fact]
-	public void UnityAdsStartWithThePlayerStateFirstInTheSceneAndRewardOnlyAVideoTheHostFinishes()
+	public void UnityAdsStartWithThePlayerStateFirstInTheSceneRewardOnlyAVideoTheHostFinishesAndEndEveryAd()
 	{
 		PlayerState first = PlayerState.Instance;
 		UnityAdsManager ads = Make<UnityAdsManager>();
@@ -91,15 +91,24 @@ public class AdsTests : EngineTest
 		Assert.True(ads.IsRewardedVideoReady() && ads.IsInterstitialReady());
 
 		ads.ShowRewardedVideo();
-		Assert.Empty(Lorsalio.Ads.Calls);
+		Assert.Equal(new[] { "AdInactive unityads" }, Lorsalio.Ads.Calls);
 		Advertisement.SetShowResult(ShowResult.Finished);
 		ads.ShowRewardedVideo();
-		Assert.Equal(new[] { "Ads3rdPartyActive unityads", "Ads3rdPartyActive unityads", "Ads3rdPartyInactive unityads" }, HLPluginController.Instance.Calls);
-		Assert.Equal(new[] { "AdIncentivisedVideoComplete unityads", "AdInactive unityads" }, Lorsalio.Ads.Calls);
+		ads.ShowInterstitial();
+		Assert.Equal(new[] { "Ads3rdPartyActive unityads", "Ads3rdPartyInactive unityads", "Ads3rdPartyActive unityads", "Ads3rdPartyInactive unityads", "Ads3rdPartyActive unityads", "Ads3rdPartyInactive unityads" }, HLPluginController.Instance.Calls);
+		Assert.Equal(new[] { "AdInactive unityads", "AdIncentivisedVideoComplete unityads", "AdInactive unityads", "AdInactive unityads" }, Lorsalio.Ads.Calls);
 	}
 
 	[Fact]
-	public void SupersonicAdsStartWithThePlayerStateFirstInTheSceneAndRewardOnlyAVideoTheHostCompletes()
+	public void UnityAdsStartWithTheGameIdOfTheDevicesPlatform()
+	{
+		Make<UnityAdsManager>("iosGameId", "ios game");
+		LoadPlayerAged(20, RuntimePlatform.IPhonePlayer);
+		Assert.Equal("ios game", Advertisement.GameId);
+	}
+
+	[Fact]
+	public void SupersonicAdsStartWithThePlayerStateFirstInTheSceneRewardOnlyAVideoTheHostCompletesAndEndEveryVideo()
 	{
 		PlayerState first = PlayerState.Instance;
 		SupersonicAdsManager ads = Make<SupersonicAdsManager>();
@@ -110,12 +119,13 @@ public class AdsTests : EngineTest
 
 		ads.ShowRewardedVideo();
 		EngineHost.Step();
-		Assert.Empty(Lorsalio.Ads.Calls);
+		Assert.Equal(new[] { "AdInactive supersonic" }, Lorsalio.Ads.Calls);
+		Assert.Equal("Ads3rdPartyInactive supersonic", HLPluginController.Instance.Calls[^1]);
 		IronSource.SetVideoCompletes(true);
 		ads.ShowRewardedVideo();
 		Assert.Equal("Ads3rdPartyActive supersonic", HLPluginController.Instance.Calls[^1]);
 		EngineHost.Step();
-		Assert.Equal(new[] { "AdIncentivisedVideoComplete supersonic", "AdInactive supersonic" }, Lorsalio.Ads.Calls);
+		Assert.Equal(new[] { "AdInactive supersonic", "AdIncentivisedVideoComplete supersonic", "AdInactive supersonic" }, Lorsalio.Ads.Calls);
 		Assert.Equal("Ads3rdPartyInactive supersonic", HLPluginController.Instance.Calls[^1]);
 		EngineHost.ApplicationPause(true);
 		Assert.True(IronSource.Agent.Paused);

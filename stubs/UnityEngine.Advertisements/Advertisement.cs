@@ -1,6 +1,6 @@
-// Stand-in for the Unity Ads SDK: it shows no advert. Initialising makes every placement ready, and
-// showing one reports the result that the host set (Advertisement.SetShowResult; Skipped unless
-// set), or Failed before initialising.
+// Stand-in for the Unity Ads SDK: it shows no advert. Initialising makes every placement ready and
+// keeps the game id for the host (Advertisement.GameId), and showing one reports the result that
+// the host set (Advertisement.SetShowResult; Skipped unless set), or Failed before initialising.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,6 +22,7 @@ namespace UnityEngine.Advertisements
 		private class State
 		{
 			public bool m_initialized;
+			public string m_gameId;
 			public ShowResult m_result = ShowResult.Skipped;
 		}
 
@@ -36,6 +37,14 @@ namespace UnityEngine.Advertisements
 		}
 
 		/// <summary>
+		/// For the host: the game id it was initialised with.
+		/// </summary>
+		public static string GameId
+		{
+			get { return EngineHost.ServiceState<State>().m_gameId; }
+		}
+
+		/// <summary>
 		/// For the host: the result of the adverts shown from now on.
 		/// </summary>
 		public static void SetShowResult(ShowResult result)
@@ -46,6 +55,7 @@ namespace UnityEngine.Advertisements
 		public static void Initialize(string gameId, bool testMode)
 		{
 			EngineHost.ServiceState<State>().m_initialized = true;
+			EngineHost.ServiceState<State>().m_gameId = gameId;
 		}
 
 		public static bool IsReady(string placementId)
