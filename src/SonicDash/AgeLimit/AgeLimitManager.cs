@@ -169,6 +169,13 @@ namespace SonicDash.AgeLimit
             catch(AndroidJavaException )
             {   
             }
+            finally
+            {
+                if( jc != null )
+                {
+                    jc.Dispose();
+                }
+            }
 #endif // UNITY_ANDROID                
         }
     }   
