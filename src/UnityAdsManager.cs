@@ -135,9 +135,9 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
     }
 
     void InterstitialCallback(UnityEngine.Advertisements.ShowResult result)
-    {        
+    {
         HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
-        Lorsalio.Ads.AdInactive( m_adProviderString );                
+        Lorsalio.Ads.AdInactive( m_adProviderString );
     }
 
 }
