@@ -40,7 +40,7 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
     {        
 		HLPluginController.Instance.Ads3rdPartyActive( m_adProviderString );                   
         ShowOptions options = new ShowOptions();
-        options.resultCallback = this.InterstitialCallback;
+        options.resultCallback = this.AdEndedCallback;
         Advertisement.Show( "defaultZone", options ); 
     }
 
@@ -130,11 +130,13 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
             case UnityEngine.Advertisements.ShowResult.Failed:                
                 break;
         }
-        HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
-        Lorsalio.Ads.AdInactive( m_adProviderString );                
+        AdEndedCallback( result );
     }
 
-    void InterstitialCallback(UnityEngine.Advertisements.ShowResult result)
+    /// <summary>
+    /// Any ad that ends, whatever its result, marks the provider inactive again.
+    /// </summary>
+    void AdEndedCallback(UnityEngine.Advertisements.ShowResult result)
     {
         HLPluginController.Instance.Ads3rdPartyInactive( m_adProviderString );
         Lorsalio.Ads.AdInactive( m_adProviderString );
