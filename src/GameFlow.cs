@@ -16,6 +16,6 @@ public class GameFlow : MonoSingleton<GameFlow>
 	public void OnGameSwipeRemoved()
 	{
 		RunInProgress = true;
-		FentaNo.GenerateEvent("StartRunning");
+		EventDispatcher.GenerateEvent("StartRunning");
 	}
 }

@@ -31,7 +31,7 @@ public class PauseSystem : MonoSingleton<PauseSystem>
 		{
 			IsPaused = false;
 			Time.timeScale = 1f;
-			FentaNo.GenerateEvent("OnGameUnpause");
+			EventDispatcher.GenerateEvent("OnGameUnpause");
 		}
 	}
 
@@ -50,7 +50,7 @@ public class PauseSystem : MonoSingleton<PauseSystem>
 		{
 			IsPaused = true;
 			Time.timeScale = 0f;
-			FentaNo.GenerateEvent("OnGamePause");
+			EventDispatcher.GenerateEvent("OnGamePause");
 		}
 	}
 }

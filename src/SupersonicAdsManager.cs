@@ -19,7 +19,7 @@ public class SupersonicAdsManager : MonoSingleton<SupersonicAdsManager>
     
 	void Start()
 	{
-		FentaNo.RegisterInterest("PlayerStateLoadComplete", this);
+		EventDispatcher.RegisterInterest("PlayerStateLoadComplete", this);
 	}
 	
     void OnEnable()

@@ -27,7 +27,7 @@ public class TapdaqAdsManager : MonoSingleton<TapdaqAdsManager>
 
     void Start()
     {
-        FentaNo.RegisterInterest( "PlayerStateLoadComplete" , this );
+        EventDispatcher.RegisterInterest( "PlayerStateLoadComplete" , this );
     }
     
     //

@@ -22,7 +22,7 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
 
     void Start()
     {
-        FentaNo.RegisterInterest( "PlayerStateLoadComplete" , this );
+        EventDispatcher.RegisterInterest( "PlayerStateLoadComplete" , this );
     }    
 
     public void ShowRewardedVideo()                                                                                                                                           

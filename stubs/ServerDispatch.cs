@@ -71,7 +71,7 @@ public class ServerDispatch : MonoSingleton<ServerDispatch>
 	{
 		yield return null;
 		bool removed = m_friendsDispatch.Friends.Remove(m_friendsDispatch.FindUser(playerID));
-		FentaNo.GenerateEvent("RemoveCustomFriendResponse", new CTNetTypes.CustomFriendResponse { Result = removed ? 1 : 2 });
+		EventDispatcher.GenerateEvent("RemoveCustomFriendResponse", new CTNetTypes.CustomFriendResponse { Result = removed ? 1 : 2 });
 	}
 }
 

@@ -106,7 +106,7 @@ public class BossTests : EngineTest
 	{
 		BossMineController mine = Fire(50f);
 		EngineHost.Step(0.1f, 12);
-		FentaNo.GenerateEvent("ResetToOrigin", Matrix4x4.Translate(new Vector3(0f, 0f, -40f)));
+		EventDispatcher.GenerateEvent("ResetToOrigin", Matrix4x4.Translate(new Vector3(0f, 0f, -40f)));
 		Assert.Equal(new Vector3(2f, 5f, -30f), mine.transform.localPosition);
 		Assert.Equal(new Vector3(2f, 0f, 10f), mine.MineDestination.Location);
 	}

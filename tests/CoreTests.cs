@@ -8,9 +8,9 @@ using Xunit;
 public class CoreTests : EngineTest
 {
 	[Fact]
-	public void FentaNoCallsEachRegisteredHandlerWithTheEventArgumentsUntilUnregistered()
+	public void EventDispatcherCallsEachRegisteredHandlerWithTheEventArgumentsUntilUnregistered()
 	{
-		FentaNo_Test test = Make<FentaNo_Test>();
+		EventDispatcher_Test test = Make<EventDispatcher_Test>();
 		EngineHost.Step(1f / 60f, 10);
 		Assert.Contains("Log: Event Called - Event_NoParams", EngineHost.Log);
 		Assert.Contains("Log: Event Called - Event_OneParams 'Elephant'", EngineHost.Log);
@@ -18,9 +18,9 @@ public class CoreTests : EngineTest
 		Assert.Contains("Log: Event Called - Event_ThreeParams 'Car Bus Bike'", EngineHost.Log);
 		Assert.Contains("Log: Event Called - Event_ArrayParams 'a b c d e'", EngineHost.Log);
 
-		FentaNo.UnregisterAllInterests(test);
+		EventDispatcher.UnregisterAllInterests(test);
 		EngineHost.Log.Clear();
-		FentaNo.GenerateEvent("NoParams");
+		EventDispatcher.GenerateEvent("NoParams");
 		Assert.Empty(EngineHost.Log);
 	}
 

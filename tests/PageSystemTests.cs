@@ -309,7 +309,7 @@ public class PageSystemTests : EngineTest
 		EngineHost.Step();
 		GameFlow.Instance.OnGameSwipeRemoved();
 		Assert.Equal((false, false), (normal.activeSelf, dark.activeSelf));
-		FentaNo.GenerateEvent("EndRunning", new PlayerStateWriter(), "finished");
+		EventDispatcher.GenerateEvent("EndRunning", new PlayerStateWriter(), "finished");
 		Assert.Equal((true, false), (normal.activeSelf, dark.activeSelf));
 		backgrounds.SetUIBackgroundToDark();
 		Assert.Equal((false, true), (normal.activeSelf, dark.activeSelf));

@@ -24,7 +24,7 @@ namespace SonicDash
 		private IEnumerator RaiseLoadComplete()
 		{
 			yield return null;
-			FentaNo.GenerateEvent("PlayerStateLoadComplete", this);
+			EventDispatcher.GenerateEvent("PlayerStateLoadComplete", this);
 		}
 
 		/// <summary>
@@ -37,7 +37,7 @@ namespace SonicDash
 			{
 				m_playersAge = value;
 				PlayersAgeDateSet = HLTime.GetCurrentTime();
-				FentaNo.GenerateEvent("PlayersAgeSet", new PlayerStateWriter());
+				EventDispatcher.GenerateEvent("PlayersAgeSet", new PlayerStateWriter());
 			}
 		}
 

@@ -117,8 +117,8 @@ namespace SonicDash.AgeLimit
         
         private void Start()
         {
-            FentaNo.RegisterInterest( "PlayersAgeSet" , this );
-            FentaNo.RegisterInterest( "PlayerStateLoadComplete", this );
+            EventDispatcher.RegisterInterest( "PlayersAgeSet" , this );
+            EventDispatcher.RegisterInterest( "PlayerStateLoadComplete", this );
         }
         
         private void Event_PlayerStateLoadComplete(PlayerState state)

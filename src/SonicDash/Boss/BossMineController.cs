@@ -55,13 +55,13 @@ namespace SonicDash.Boss
 			m_collider = GetComponent<Collider>();
 			// Kept off until the mine lands so it cannot hit the player while flying or queued.
 			m_collider.enabled = false;
-			FentaNo.RegisterInterest("ResetToOrigin", this);
+			EventDispatcher.RegisterInterest("ResetToOrigin", this);
 			SetShadowEnabled(false);
 		}
 
 		void OnDestroy()
 		{
-			FentaNo.UnregisterAllInterests(this);
+			EventDispatcher.UnregisterAllInterests(this);
 		}
 
 		#endregion

@@ -74,7 +74,7 @@ namespace SonicDash.UI
 			}
 			// Responses arrive through Event_RemoveCustomFriendResponse, which sets m_result for
 			// Update to pick up.
-			FentaNo.RegisterInterest("RemoveCustomFriendResponse", this);
+			EventDispatcher.RegisterInterest("RemoveCustomFriendResponse", this);
 		}
 		
 		public override void Show(object parameters)

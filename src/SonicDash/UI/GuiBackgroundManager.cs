@@ -13,8 +13,8 @@ namespace SonicDash.UI
 		private void Start()
 		{
 			// Run start and end arrive by event name and are handled by the Event_ methods below.
-			FentaNo.RegisterInterest("StartRunning", this);
-			FentaNo.RegisterInterest("EndRunning", this);
+			EventDispatcher.RegisterInterest("StartRunning", this);
+			EventDispatcher.RegisterInterest("EndRunning", this);
 		}
 		
 		private void Event_StartRunning()

@@ -9,13 +9,13 @@ namespace SonicDash.UI
     {
       // Registered in OnEnable and dropped in OnDisable, so pause events arrive whenever the
       // button is enabled.
-      FentaNo.RegisterInterest( "OnGamePause", this );
-      FentaNo.RegisterInterest( "OnGameUnpause", this );
+      EventDispatcher.RegisterInterest( "OnGamePause", this );
+      EventDispatcher.RegisterInterest( "OnGameUnpause", this );
     }
 
     void OnDisable()
     {
-      FentaNo.UnregisterAllInterests( this );
+      EventDispatcher.UnregisterAllInterests( this );
     }
 
     private void Event_OnGamePause()

@@ -5,7 +5,7 @@ using System.Reflection;
 /// Events by name: GenerateEvent calls the method named Event_ plus the event's name, of any
 /// visibility, on every listener registered for it, at once and with the event's arguments.
 /// </summary>
-public static class FentaNo
+public static class EventDispatcher
 {
 	private static readonly Dictionary<string, List<object>> s_interests = new Dictionary<string, List<object>>();
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class FentaNo_Test : MonoBehaviour
+public class EventDispatcher_Test : MonoBehaviour
 {
 	private int m_frameCount;
 	private bool m_eventsCalled;
@@ -8,11 +8,11 @@ public class FentaNo_Test : MonoBehaviour
 	void Start()
 	{
 		// Each name is expected to reach a handler named Event_ plus that name on this component.
-		FentaNo.RegisterInterest("NoParams", this);
-		FentaNo.RegisterInterest("OneParams", this);
-		FentaNo.RegisterInterest("TwoParams", this);
-		FentaNo.RegisterInterest("ThreeParams", this);
-		FentaNo.RegisterInterest("ArrayParams", this);
+		EventDispatcher.RegisterInterest("NoParams", this);
+		EventDispatcher.RegisterInterest("OneParams", this);
+		EventDispatcher.RegisterInterest("TwoParams", this);
+		EventDispatcher.RegisterInterest("ThreeParams", this);
+		EventDispatcher.RegisterInterest("ArrayParams", this);
 	}
 	
 	void Update()
@@ -25,21 +25,21 @@ public class FentaNo_Test : MonoBehaviour
 			return;
 
 		Debug.Log("Calling Event - Event_NoParams");
-		FentaNo.GenerateEvent("NoParams");
+		EventDispatcher.GenerateEvent("NoParams");
 
 		Debug.Log("Calling Event - Event_OneParams with 'Elephant'");
-		FentaNo.GenerateEvent("OneParams", "Elephant");
+		EventDispatcher.GenerateEvent("OneParams", "Elephant");
 
 		Debug.Log("Calling Event - Event_TwoParams with 'Monkey' and 'Apple'");
-		FentaNo.GenerateEvent("TwoParams", "Monkey", "Apple");
+		EventDispatcher.GenerateEvent("TwoParams", "Monkey", "Apple");
 
 		Debug.Log("Calling Event - Event_ThreeParams with 'Car', 'Bus' and 'Bike'");
-		FentaNo.GenerateEvent("ThreeParams", "Car", "Bus", "Bike");
+		EventDispatcher.GenerateEvent("ThreeParams", "Car", "Bus", "Bike");
 
 		Debug.Log("Calling Event - Event_ArrayParams with 'a', 'b', 'c', 'd', and 'e'");
 		// Five elements must match the five string parameters of Event_ArrayParams.
 		object[] arrayTest = new object[5] { "a", "b", "c", "d", "e" };
-		FentaNo.GenerateEvent("ArrayParams", arrayTest);
+		EventDispatcher.GenerateEvent("ArrayParams", arrayTest);
 
 		m_eventsCalled = true;
 	}
