@@ -46,12 +46,11 @@ namespace Lorsalio.UI
 
             for (int i = 0; i < verts.Count; i++)
             {
-                float y;
                 UIVertex vert = verts[i];
-                y = vert.position.x;
+                float x = vert.position.x;
 
-                min = y < min ? y : min;
-                max = y > max ? y : max;
+                min = x < min ? x : min;
+                max = x > max ? x : max;
             }
             float width = max - min;
 
@@ -84,20 +83,19 @@ namespace Lorsalio.UI
             {
                 UIVertex vert = verts[i];
 
-                float width1;
                 // The pivot is a normalized 0..1 value, so it is scaled across the measured width
                 // before it is subtracted from a local position in pixels.
-                width1 = vert.position.x - (min + pivot.x * width);
+                float offset = vert.position.x - (min + pivot.x * width);
 
                 // Each vertex gets a share of the total angle in proportion to its horizontal
                 // offset, so x equal to width sweeps the full angle.
-                float _angle_ = angle * (width1 / width);
-                float _radius_ = radius + vert.position.y;
+                float vertexAngle = angle * (offset / width);
+                float vertexRadius = radius + vert.position.y;
 
-                vert.position.x = _radius_ * Mathf.Sin(_angle_);
+                vert.position.x = vertexRadius * Mathf.Sin(vertexAngle);
                 // Subtracting radius keeps a vertex at angle zero and height zero at its original
                 // height.
-                vert.position.y = _radius_ * Mathf.Cos(_angle_) - radius;
+                vert.position.y = vertexRadius * Mathf.Cos(vertexAngle) - radius;
 
                 verts[i] = vert;
             }
