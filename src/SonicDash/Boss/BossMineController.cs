@@ -132,7 +132,7 @@ namespace SonicDash.Boss
 
 			// Distance the runner covers in timeToDodgeMine at base speed, e.g. 20 units/s * 1.5 s
 			// = 30 units ahead of the runner.
-			float stagingZDistanceFromSonic = currentCharacter.CurrentBaseSpeed * timeToDodgeMine;
+			float stagingZDistanceFromRunner = currentCharacter.CurrentBaseSpeed * timeToDodgeMine;
 
 			Vector3 bossLocation = SourceBoss.transform.position + SourceBossOffset;
 	
@@ -142,10 +142,10 @@ namespace SonicDash.Boss
 			stagingOffsetFromBoss.y = MineDestination.Location.y + stagingHeight;
 			// Z is kept relative to the boss so that adding the runner's z each frame keeps the
 			// mine the same distance ahead while everything moves forward.
-			stagingOffsetFromBoss.z = currentCharacter.transform.position.z + stagingZDistanceFromSonic - bossLocation.z;
+			stagingOffsetFromBoss.z = currentCharacter.transform.position.z + stagingZDistanceFromRunner - bossLocation.z;
 			
 			float progress = 0.0f;
-			float durationToStagingAreaRecip = 1f / (durationToStagingArea);
+			float durationToStagingAreaRecip = 1f / durationToStagingArea;
 
 			Vector3 startOffsetNoZ = bossLocation;
 			// Z is zeroed here because the forward position is supplied every frame from the
@@ -205,7 +205,7 @@ namespace SonicDash.Boss
 				transform.position = newLocation;
 
 				// When should we start letting the mine fall? At the current position must be far enough back
-				// that Sonic won't reach it in fallToGroundDuration seconds.
+				// that the runner won't reach it in fallToGroundDuration seconds.
 				dropStartZPosition = MineDestination.Location.z - currentCharacter.CurrentBaseSpeed * fallToGroundDuration; 
 
 				// A stopped runner would never reach the drop point, so the mine expires, is
