@@ -103,8 +103,7 @@ public class UnityAdsManager : MonoSingleton<UnityAdsManager>
 
     void Initialize()
     {      
-        string appId = null;
-        appId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
+        string appId = Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId;
 
         // Does nothing on unsupported platforms or when already initialised, so repeat calls are
         // harmless.

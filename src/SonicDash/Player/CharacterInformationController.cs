@@ -66,7 +66,7 @@ public class CharacterInformationController : MonoSingleton<CharacterInformation
 
 		if (resourcePrefab != null)
 		{
-			GameObject newObject = GameObject.Instantiate( resourcePrefab ) as GameObject;
+			GameObject newObject = GameObject.Instantiate( resourcePrefab );
 			// The instance is parented to this object, so it lives and dies with the controller.
 			newObject.transform.parent = this.transform;
 

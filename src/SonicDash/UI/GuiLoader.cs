@@ -48,9 +48,9 @@ namespace SonicDash.UI
 	
 			// handle this manually 
 			GameObject debugText = GameObject.Find("debug_status");
-			// The bool cast tests through Unity's object lifetime check rather than a plain null
+			// The bool test goes through Unity's object lifetime check rather than a plain null
 			// compare.
-			if ((bool)debugText) debugText.transform.SetParent(overlayParent.transform);
+			if (debugText) debugText.transform.SetParent(overlayParent.transform);
 		}
 	
 		protected void Awake()
