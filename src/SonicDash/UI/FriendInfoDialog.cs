@@ -215,7 +215,7 @@ namespace SonicDash.UI
 						m_gamecenterFriendButton.SetActive(false);
 					}
 				}
-				else if (friend == null || (friend.Type == 1)) // its a custom friend
+				else if (friend == null || (friend.Type == CTNetTypes.ActiveFriend.CustomFriend)) // its a custom friend
 				{
 					if (m_removeFriendButton != null)
 					{
