@@ -35,10 +35,10 @@ public abstract class BoundPropertyModifier : MonoBehaviour
 	{
 		// The slot is re-read on each character change, so moving the object under another slot
 		// parent takes effect.
-		CharacterSlotSpecificContent site = GetComponentInParent<CharacterSlotSpecificContent>();
-		if (site != null)
+		CharacterSlotSpecificContent slotContent = GetComponentInParent<CharacterSlotSpecificContent>();
+		if (slotContent != null)
 		{
-			m_slot = site.Slot;
+			m_slot = slotContent.Slot;
 		}
 	}
 
